@@ -48,14 +48,11 @@ namespace CoreTempReader
                 throw new Exception("Can't read shared memory");
             }
         }
-        /// <summary>
-        /// Returns the CPU count, the same value as CPUCount, not the number of cores.
-        /// </summary>
         public int GetCoreCount
         {
             get
             {
-                return (int)CTinfo.GetCPUCount;
+                return (int)CTinfo.GetCoreCount;
             }
         }
         #region " IDisposable "
