@@ -22,18 +22,17 @@ namespace Monitor
                 w.Write(Number(Field(name)));
             foreach (var name in new[] { "Fahrenheit", "DistanceToTjMax", "TdpSupported", "PowerSupported" })
                 w.Write(Field(name) == "true");
+            void WriteList(string name, Action<string> write)
+            {
+                var items = List(name);
+                w.Write(items.Length);
+                foreach (var item in items)
+                    write(item);
+            }
             foreach (var name in new[] { "CoreLoad", "TjMax", "Tdp" })
-            {
-                w.Write(List(name).Length);
-                foreach (var item in List(name))
-                    w.Write((uint)Number(item));
-            }
+                WriteList(name, item => w.Write((uint)Number(item)));
             foreach (var name in new[] { "Temp", "Power", "Multipliers" })
-            {
-                w.Write(List(name).Length);
-                foreach (var item in List(name))
-                    w.Write(Number(item));
-            }
+                WriteList(name, item => w.Write(Number(item)));
         }
     }
 }
